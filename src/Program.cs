@@ -7,6 +7,9 @@ namespace telbelio
     class Program
     {
         
+        // サイトのアドレス。環境変数AOZORA_URLで差し替えられます。
+        static readonly string aozora_url = Environment.GetEnvironmentVariable("AOZORA_URL") ?? "https://www.aozora.gr.jp/";
+
         //作者一人を取得するだけのやつ
             private static void  main_loop(string input_url)
         {
@@ -56,7 +59,7 @@ namespace telbelio
                 {
                     Console.WriteLine(e.Message);
                 }
-                string jouseki = "https://www.aozora.gr.jp/" + sakuhin_page_kan;
+                string jouseki = aozora_url + sakuhin_page_kan;
                 Console.WriteLine(jouseki);
                 string jouseki_fillmei = jouseki;
                 // Cutting the card file name leaves the card's folder URL, e.g.
@@ -134,7 +137,7 @@ namespace telbelio
 
             // Every person_ index page linked from the top page is walked, each of which lists
             // author pages.
-            ArrayList index_all_page = reg_chu_class.reg_chu_kan_Array(web_get_class.web_get_kan("https://www.aozora.gr.jp/index.html"), "(index_pages/person_[_0-9a-z]+.html)");
+            ArrayList index_all_page = reg_chu_class.reg_chu_kan_Array(web_get_class.web_get_kan(aozora_url + "index.html"), "(index_pages/person_[_0-9a-z]+.html)");
 
             try
             {
@@ -159,7 +162,7 @@ namespace telbelio
                     Console.WriteLine(e.Message);
                 }
                 Console.WriteLine("現在の索引ページ数："+ii_st);
-                string index_mita="https://www.aozora.gr.jp/"+ index_k;
+                string index_mita=aozora_url+ index_k;
                 Console.WriteLine(index_mita+"を取得します。");
                 string index_page = web_get_class.web_get_kan(index_mita);
                 // The latest index page is overwritten into aaaa.txt on every pass.
@@ -176,7 +179,7 @@ namespace telbelio
                 int aa = 0;
                 foreach (string sakka_k in sakka_all_array)
                 {
-                    string jou = "https://www.aozora.gr.jp/index_pages/" + sakka_k;
+                    string jou = aozora_url + "index_pages/" + sakka_k;
 
                     aa++;
                     string ii2  = "";
