@@ -17,6 +17,7 @@ namespace telbelio.Tests
     {
         public static readonly string Root;
         public static readonly string Url;
+        static readonly string work = Path.Combine(Path.GetTempPath(), "telbelio-" + Guid.NewGuid().ToString("N"));
 
         static Site()
         {
@@ -31,7 +32,7 @@ namespace telbelio.Tests
             };
             Process server = Process.Start(info);
             server.BeginErrorReadLine();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { server.Kill(); Directory.Delete(work, true); };
             // The server prints the port it took: "Serving HTTP on 127.0.0.1 port N ...".
             string port = Regex.Match(server.StandardOutput.ReadLine(), "port ([0-9]+)").Groups[1].Value;
             Url = "http://127.0.0.1:" + port + "/";
@@ -39,10 +40,10 @@ namespace telbelio.Tests
             Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
         }
 
-        /// <summary>Makes a new temporary folder the current one.</summary>
+        /// <summary>Makes a new folder under this run's temporary folder the current one.</summary>
         public static void Enter()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "telbelio-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(work, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Directory.SetCurrentDirectory(dir);
         }
