@@ -30,29 +30,32 @@ namespace telbelio
                 }catch(Exception) { }
             }
 
+            bool seikou = false;
                 try
                 {
                     System.Diagnostics.ProcessStartInfo pInfo = new System.Diagnostics.ProcessStartInfo();
                     pInfo.FileName = "curl.exe";
                     // Double quotes in the URL are percent-encoded so the quoted argument cannot
-                    // be split; a null URL becomes an empty argument.
-                    pInfo.Arguments = "\"" + (url ?? "").Replace("\"", "%22") + "\" -o tmp";
+                    // be split; a null URL becomes an empty argument. --fail keeps an HTTP error
+                    // page out of tmp.
+                    pInfo.Arguments = "\"" + (url ?? "").Replace("\"", "%22") + "\" --fail -o tmp";
 
                     pInfo.UseShellExecute = false;
                     pInfo.CreateNoWindow = true;
                 
 
-                System.Diagnostics.Process p = System.Diagnostics.Process.Start(pInfo);
+                using System.Diagnostics.Process p = System.Diagnostics.Process.Start(pInfo);
                     p.WaitForExit();
+                    seikou = p.ExitCode == 0;
 
                 }catch(Exception e)
                 {
                     Console.WriteLine(e.Message);
                 }
 
-            // The file is only moved into place when curl produced output, so a failed download
-            // leaves no half-named file behind.
-            if(File.Exists("tmp") && (!File.Exists(hozon_path)) )
+            // The file is only moved into place when curl succeeded, so a failed download leaves
+            // no half-named file behind; the next run tries it again.
+            if(seikou && File.Exists("tmp") && (!File.Exists(hozon_path)) )
             {
                 try
                 {
@@ -61,7 +64,10 @@ namespace telbelio
 
 
 
-                }catch (Exception) { }
+                }catch (Exception e)
+                {
+                    Console.WriteLine(e.Message);
+                }
             }
         }
     }

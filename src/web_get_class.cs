@@ -23,7 +23,9 @@ namespace telbelio
                 pInfo.StandardOutputEncoding = System.Text.Encoding.UTF8;
                 // Reading to the end waits until curl closes its output; any failure yields an
                 // empty string, which callers treat as a page with no matches.
-                res = System.Diagnostics.Process.Start(pInfo).StandardOutput.ReadToEnd();
+                using System.Diagnostics.Process p = System.Diagnostics.Process.Start(pInfo);
+                res = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
             }
             catch (Exception e)
             {

@@ -22,11 +22,11 @@ namespace telbelio
             }
             try
             {
-                System.Diagnostics.Process process = new System.Diagnostics.Process();
+                using System.Diagnostics.Process process = new System.Diagnostics.Process();
                 process.StartInfo.FileName = "curl.exe";
                 // Quotes are stripped from the path, not encoded, since a file name cannot hold
                 // them.
-                process.StartInfo.Arguments ="\"" + (url ?? "").Replace("\"", "%22") + "\"" + "  -o " + "\"" + (filepath ?? "").Replace("\"", "") + "\"";
+                process.StartInfo.Arguments ="\"" + (url ?? "").Replace("\"", "%22") + "\"" + " --fail -o " + "\"" + (filepath ?? "").Replace("\"", "") + "\"";
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.RedirectStandardOutput = true;
                 process.StartInfo.RedirectStandardError = true;
@@ -40,6 +40,12 @@ namespace telbelio
                 process.StandardOutput.ReadToEnd();
 
                 process.WaitForExit();
+                // A failed download (an HTTP error or a broken transfer) leaves no file to be
+                // skipped as saved later.
+                if (process.ExitCode != 0)
+                {
+                    System.IO.File.Delete(filepath);
+                }
             
             }catch(Exception e)
             {
@@ -62,7 +68,7 @@ namespace telbelio
             }
             try
             {
-                System.Diagnostics.Process process = new System.Diagnostics.Process();
+                using System.Diagnostics.Process process = new System.Diagnostics.Process();
                 process.StartInfo.FileName = "wget.exe";
                 // wget takes the output file with -O in upper case, unlike curl's -o.
                 process.StartInfo.Arguments = "\"" + (url ?? "").Replace("\"", "%22") + "\"" + "  -O " + "\"" + (filepath ?? "").Replace("\"", "") + "\"";
@@ -77,6 +83,12 @@ namespace telbelio
                 process.StandardOutput.ReadToEnd();
 
                 process.WaitForExit();
+                // A failed download (an HTTP error or a broken transfer) leaves no file to be
+                // skipped as saved later.
+                if (process.ExitCode != 0)
+                {
+                    System.IO.File.Delete(filepath);
+                }
             }
             catch (Exception e)
             {

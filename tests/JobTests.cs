@@ -39,7 +39,7 @@ namespace telbelio.Tests
         }
 
         [Fact]
-        public void curl_get_and_wget_get_save_a_file_and_skip_an_existing_one()
+        public void curl_get_and_wget_get_save_a_file_skip_an_existing_one_and_keep_no_error_page()
         {
             Site.Enter();
             string served = Site.Served("cards/000002/files/3_1.zip");
@@ -52,6 +52,11 @@ namespace telbelio.Tests
             wget_class.wget_get(Site.Url + "index.html", "wget.zip");
             Assert.Equal(served, File.ReadAllText("curl.zip"));
             Assert.Equal(served, File.ReadAllText("wget.zip"));
+
+            wget_class.curl_get(Site.Url + "none.zip", "curl.none");
+            wget_class.wget_get(Site.Url + "none.zip", "wget.none");
+            Assert.False(File.Exists("curl.none"));
+            Assert.False(File.Exists("wget.none"));
         }
     }
 }

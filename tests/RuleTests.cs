@@ -27,7 +27,7 @@ namespace telbelio.Tests
         }
 
         [Fact]
-        public void web_cleint_down_kan_skips_an_existing_file_and_leaves_nothing_when_the_download_fails()
+        public void web_cleint_down_kan_skips_an_existing_file_and_leaves_nothing_when_the_download_fails_or_gets_an_error()
         {
             Site.Enter();
             File.WriteAllText("saved", "old");
@@ -38,6 +38,10 @@ namespace telbelio.Tests
             File.WriteAllText("tmp", "stale");
             down_class.web_cleint_down_kan("http://127.0.0.1:1/none.zip", "failed");
             Assert.False(File.Exists("failed"));
+
+            // An HTTP error page is not saved as the book.
+            down_class.web_cleint_down_kan(Site.Url + "none.zip", "missing");
+            Assert.False(File.Exists("missing"));
         }
     }
 }
