@@ -105,17 +105,17 @@ namespace telbelio
                 Console.WriteLine(url_zip + "をダウンロードします");
                 down_class.web_cleint_down_kan(url_zip, save_path);
 
-                string url_epub = reg_chu_class.reg_chu_kan(jouseki_page, "(files/[a-zA-Z_\\-0-9]+.ebk)");
-                    url_epub = jouseki_fillmei + url_epub;
+                string url_ebk = reg_chu_class.reg_chu_kan(jouseki_page, "(files/[a-zA-Z_\\-0-9]+.ebk)");
+                    url_ebk = jouseki_fillmei + url_ebk;
 
-                filename = Path.GetFileName(url_epub);
+                filename = Path.GetFileName(url_ebk);
                
                     filename = kinshi_class.kinshi_kansu(filename);
                 
                 save_path = "./青空文庫/" + sakusha_title + "/" + ii_st + "." + sakuhin_mei + "/" + sakuhin_mei + "_" + filename;
-                Console.WriteLine(url_epub + "をダウンロードします");
-                down_class.web_cleint_down_kan(url_epub, save_path);
-                Console.WriteLine(url_epub);
+                Console.WriteLine(url_ebk + "をダウンロードします");
+                down_class.web_cleint_down_kan(url_ebk, save_path);
+                Console.WriteLine(url_ebk);
 
                 string url_html = reg_chu_class.reg_chu_kan(jouseki_page, "(files/[a-zA-Z_\\-0-9]+.html)");
                 url_html = jouseki_fillmei + url_html;
